@@ -1,0 +1,77 @@
+using System;
+using System.Security.Principal;
+using Calbelia.Pen.Utils;
+using Calbelia.Pen.Document;
+using Calbelia.Pen.DocumentRenderer;
+using Calbelia.Pen.RuleManager;
+
+
+namespace Calbelia.Pen.ProAction
+{
+	public class ActionHelper
+	{
+		public string SendMail = "MenuSendMail";
+		public string ToDo = "MenuTodo";
+		public string Word = "MenuWord";
+		public string PostIt = "MenuPostIt";
+		public string SaveAsImage = "MenuSaveAsImage";
+		public string Appointment = "MenuAppointment";
+		
+		public ActionHelper()
+		{
+			Appointment = LResManager.GetString(UIPackage.ProAction, Appointment);
+			SendMail = LResManager.GetString(UIPackage.ProAction, SendMail);
+			Word = LResManager.GetString(UIPackage.ProAction, Word);
+			PostIt = LResManager.GetString(UIPackage.ProAction, PostIt);
+			ToDo = LResManager.GetString(UIPackage.ProAction, ToDo);
+			SaveAsImage = LResManager.GetString(UIPackage.ProAction, SaveAsImage);
+		}
+		
+		
+		public string GetActionText(RuleConst.ActionEnum action)
+		{
+			return "";
+		}
+
+		public void DoAction(RuleConst.ActionEnum action, string[] m_nFiles)
+		{
+			if (action != RuleConst.ActionEnum.UploadWeb && action != RuleConst.ActionEnum.SaveAsImage)
+			{
+				if (m_nFiles != null)
+				{
+					string[] nAttachments = new string[m_nFiles.Length - 1];
+
+					LDocument doc = new LDocument(m_nFiles[0]);
+
+					for (int i = 1; i < m_nFiles.Length; i++)
+					{
+						if (m_nFiles[i] != "")
+						{
+							nAttachments[i-1] = m_nFiles[i];
+						}
+					}
+					doc.AttachedFileList = nAttachments;
+
+					LDocumentRenderer renderer = new LDocumentRenderer();
+					renderer.BuildImage(doc);
+
+					LRuleManager.ExecuteAction(renderer, action);
+				}
+				return;
+			}
+			if (action == RuleConst.ActionEnum.SaveAsImage)
+			{
+				foreach (String m_nFile in m_nFiles)
+				{
+					if (m_nFile != "")
+					{
+						LDocument doc = new LDocument(m_nFile);
+						doc.History.Actions.Add(DateTime.Now, RuleConst.ActionEnum.SaveAsImage, RuleConst.ActionStatusEnum.Success, false);
+						LRuleManager.SaveAsImage(doc);
+						doc.Save();
+					}
+				}
+			}
+		}
+	}
+}
