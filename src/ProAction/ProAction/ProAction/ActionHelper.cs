@@ -30,6 +30,15 @@ namespace Calbelia.Pen.ProAction
 		
 		public string GetActionText(RuleConst.ActionEnum action)
 		{
+			switch (action)
+			{
+				case RuleConst.ActionEnum.SendMail: return SendMail;
+				case RuleConst.ActionEnum.ToDo: return ToDo;
+				case RuleConst.ActionEnum.Word: return Word;
+				case RuleConst.ActionEnum.PostIt: return PostIt;
+				case RuleConst.ActionEnum.SaveAsImage: return SaveAsImage;
+				case RuleConst.ActionEnum.Appointment: return Appointment;
+			}
 			return "";
 		}
 
