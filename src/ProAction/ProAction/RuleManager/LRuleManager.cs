@@ -27,8 +27,8 @@ namespace Calbelia.Pen.RuleManager
 				if (file != null)
 					command += " \"" + file + "\"";
 			}
-			int space = command.IndexOf(' ');
-			Process.Start(command.Substring(0, space), command.Substring(space + 1));
+			int space = command.StartsWith("\"") ? command.IndexOf('"', 1) + 1 : command.IndexOf(' ');
+			Process.Start(command.Substring(0, space).Trim('"'), command.Substring(space + 1));
 		}
 
 		public void ApplyRule(LDocument doc)
