@@ -42,21 +42,21 @@ namespace Calbelia.Pen.ProAction
 			return "";
 		}
 
-		public void DoAction(RuleConst.ActionEnum action, string[] m_nFiles)
+		public void DoAction(RuleConst.ActionEnum action, string[] nFiles)
 		{
 			if (action != RuleConst.ActionEnum.UploadWeb && action != RuleConst.ActionEnum.SaveAsImage)
 			{
-				if (m_nFiles != null)
+				if (nFiles != null)
 				{
-					string[] nAttachments = new string[m_nFiles.Length - 1];
+					string[] nAttachments = new string[nFiles.Length - 1];
 
-					LDocument doc = new LDocument(m_nFiles[0]);
+					LDocument doc = new LDocument(nFiles[0]);
 
-					for (int i = 1; i < m_nFiles.Length; i++)
+					for (int i = 1; i < nFiles.Length; i++)
 					{
-						if (m_nFiles[i] != "")
+						if (nFiles[i] != "")
 						{
-							nAttachments[i-1] = m_nFiles[i];
+							nAttachments[i-1] = nFiles[i];
 						}
 					}
 					doc.AttachedFileList = nAttachments;
@@ -70,11 +70,11 @@ namespace Calbelia.Pen.ProAction
 			}
 			if (action == RuleConst.ActionEnum.SaveAsImage)
 			{
-				foreach (String m_nFile in m_nFiles)
+				foreach (String nFile in nFiles)
 				{
-					if (m_nFile != "")
+					if (nFile != "")
 					{
-						LDocument doc = new LDocument(m_nFile);
+						LDocument doc = new LDocument(nFile);
 						doc.History.Actions.Add(DateTime.Now, RuleConst.ActionEnum.SaveAsImage, RuleConst.ActionStatusEnum.Success, false);
 						LRuleManager.SaveAsImage(doc);
 						doc.Save();
